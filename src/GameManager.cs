@@ -13,7 +13,6 @@ public class GameManager : SingletonBehaviur<GameManager>
     // Start is called before the first frame update
     void Start()
     {
-        hightScore = 0;
     }
 
     // Update is called once per frame
