@@ -28,9 +28,8 @@ public class SpawnerControler : MonoBehaviour
 
             SpawnPlaform();
         }
-        // Shrinks per frame, not per second, so the rate depends on frame rate; once spawnTime is
-        // zero or below, a platform spawns every frame.
-        spawnTime -= Levelmanager.Instance.SpawnDuration;
+        // Shrinks by SpawnDuration a second, whatever the frame rate.
+        spawnTime -= Levelmanager.Instance.SpawnDuration * Time.deltaTime;
     }
 
     void SpawnPlaform()
