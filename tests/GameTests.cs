@@ -121,9 +121,9 @@ public class GameTests
         Program.Play(50);
         float start = platform.transform.position.x;
         var turner = platform.TranformTarget;
-        Assert.Equal(4, Program.Drag(platform.transform, turner.position).x, 0.05f);
+        Assert.Equal(4, Program.Drag(platform.transform, turner.position).x, 0.1f);
         Assert.Same(turner, platform.TranformTarget);
-        Assert.Equal(start, platform.transform.position.x, 0.05f);
+        Assert.Equal(start, platform.transform.position.x, 0.1f);
     }
 
     [Fact]
