@@ -39,8 +39,8 @@ public class Levelmanager : SingletonBehaviur<Levelmanager>
         // Inside FixedUpdate deltaTime is the fixed step, so speed grows SpeedDuration per second;
         // at 0.01, after 100 s it is 1.02.
         speed += SpeedDuration * Time.deltaTime;
-        // Damage falls by 1 per second.
-        Damage -= 1 * Time.deltaTime;
+        // Damage falls by 1 per second, down to 0.
+        Damage = System.Math.Max(0, Damage - 1 * Time.deltaTime);
     }
 
     public void Exit()

@@ -109,7 +109,7 @@ public class GameTests
             Program.Play(1);
             Assert.False(platform.gameObject.activeSelf);
             Assert.Equal(score + gain, Level.Score);
-            Assert.Equal(damage + gain - Time.deltaTime, Level.Damage, 0.0005f);
+            Assert.Equal(System.Math.Max(0, damage - Time.deltaTime) + gain, Level.Damage, 0.0005f);
         }
     }
 
